@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.U2D;
+
+public class BakeColliderExample : MonoBehaviour
+{
+	/// <summary>
+	/// The collider is baked once at start, so later changes to the shape's spline do not reach the
+	/// collider.
+	/// </summary>
+	private void Start()
+	{
+		SpriteShapeController component = GetComponent<SpriteShapeController>();
+		if (component != null)
+		{
+			component.BakeCollider();
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class BladderSnailSpawnerCode : MonoBehaviour
+{
+	private string objectTag = "shell type";
+
+	public GameObject bladderSnail;
+
+	public void spawnBladderSnail(int amount, float speed, float health)
+	{
+		StartCoroutine(waitFunction(amount, speed, health));
+	}
+
+	private IEnumerator waitFunction(int amount, float speed, float health)
+	{
+		// The delay comes before each spawn. With amount 3 and speed 2, enemies appear at 2, 4 and
+		// 6 seconds.
+		for (int i = 0; i < amount; i++)
+		{
+			yield return new WaitForSeconds(speed);
+			GameObject gameObject = UnityEngine.Object.Instantiate(bladderSnail);
+			moving component = gameObject.GetComponent<moving>();
+			// The "shell type" tag is not the "normal enemy" tag MageSteveScript targets, so that
+			// tower ignores snails.
+			gameObject.tag = objectTag;
+			if (component != null)
+			{
+				component.isInstantiated = true;
+				component.health = health;
+			}
+			// The snail is registered with roundCode even when no moving component is found.
+			roundCode.enemiesOnScreen.Add(gameObject);
+		}
+	}
+}

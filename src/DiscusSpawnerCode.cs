@@ -1,0 +1,34 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class DiscusSpawnerCode : MonoBehaviour
+{
+	private string objectTag = "normal enemy";
+
+	public GameObject discus;
+
+	public void spawnDiscus(int amount, float speed, float health)
+	{
+		StartCoroutine(waitFunction(amount, speed, health));
+	}
+
+	private IEnumerator waitFunction(int amount, float speed, float health)
+	{
+		// The first discus appears after one speed interval, not right away.
+		for (int i = 0; i < amount; i++)
+		{
+			yield return new WaitForSeconds(speed);
+			GameObject gameObject = UnityEngine.Object.Instantiate(discus);
+			moving component = gameObject.GetComponent<moving>();
+			gameObject.tag = objectTag;
+			if (component != null)
+			{
+				component.isInstantiated = true;
+				component.health = health;
+			}
+			// Added to roundCode.enemiesOnScreen even if it has no moving component.
+			roundCode.enemiesOnScreen.Add(gameObject);
+		}
+	}
+}
