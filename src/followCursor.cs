@@ -232,10 +232,10 @@ public class followCursor : MonoBehaviour
 
             // A cell object's name is parsed as board digit + two-digit x + two-digit y; for
             // example "10512" gives board 1, x 5, y 12.
-            if (currentTower != null)
+            else if (currentTower != null)
             {
-                // This runs after the button checks, so clicking a button name that is not five
-                // digits makes int.Parse throw.
+                // The last branch of the chain, so a click that a button took is not also read as
+                // a cell.
                 boardValue = int.Parse(objectBeingTouched.name.Substring(0, 1));
                 x = int.Parse(objectBeingTouched.name.Substring(1, 2));
                 y = int.Parse(objectBeingTouched.name.Substring(3, 2));
@@ -483,7 +483,7 @@ public class followCursor : MonoBehaviour
                         StaticVariables.coins += Mathf.RoundToInt(.5f * mortarStevePrice);
                     }
 
-                    else if (gameObjectGameBoard[boardValue, x, y].name == "bubble steve prefab(Clone)")
+                    else if (gameObjectGameBoard[boardValue, x, y].name == "Mage Steve Prefab(Clone)")
                     {
                         StaticVariables.coins += Mathf.RoundToInt(.5f * mageStevePrice);
                     }

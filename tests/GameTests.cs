@@ -235,6 +235,15 @@ public class GameTests
         play.Do("press Alpha0", "wait 0.02");
         AssertAt(8.14f, -4.21f, Play.Find("marker"));
         Assert.Equal("upgrade button", followCursor.currentTower.name);
+
+        var errors = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Error;
+        System.Console.SetError(errors);
+        play.Do("point mortar steve button", "click", "wait 0.02");
+        System.Console.SetError(console);
+        Assert.Equal("mortar Steve Prefab", followCursor.currentTower.name);
+        AssertAt(-5.38f, -4.21f, Play.Find("marker"));
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]
@@ -315,6 +324,7 @@ public class GameTests
         Use(play, "Alpha0", 11, 6);
         Use(play, "Alpha3", 13, 6);
         Use(play, "Alpha6", 15, 6);
+        Use(play, "Alpha4", 19, 6);
         Use(play, "Alpha5", 17, 2);
         Use(play, "Alpha0", 17, 2);
         Use(play, "Alpha0", 17, 2);
@@ -332,6 +342,8 @@ public class GameTests
         Assert.Equal(0, followCursor.almondLeafCount);
         Use(play, "Alpha9", 17, 2);
         Assert.Equal(coins += 2300, StaticVariables.coins);
+        Use(play, "Alpha9", 19, 6);
+        Assert.Equal(coins += 250, StaticVariables.coins);
         Assert.Empty(Clones("upgrade hexagon"));
     }
 
