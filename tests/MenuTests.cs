@@ -30,11 +30,11 @@ public class MenuTests
     [Fact]
     public void LifetimeTotalsAreLoadedOnceShownAndSavedByQuit()
     {
+        storeDataScript.gameStarted = false;
+        var play = new Play(0);
         PlayerPrefs.SetInt("killCount", 7);
         PlayerPrefs.SetInt("upgradeCount", 2);
         PlayerPrefs.SetInt("towersPlaced", 3);
-        storeDataScript.gameStarted = false;
-        var play = new Play(0);
         string shown = play.Do("wait 0.02", "show");
         Assert.Contains("lifetime kills: Killcount: 7", shown);
         Assert.Contains("lifetime upgrades: Towers upgraded: 2", shown);
