@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public class GameHost
 {
-    const float PointerStep = 0.25f;
+    const float PointerStep = 0.05f;
 
     readonly TextWriter output;
 

@@ -345,6 +345,12 @@ public class GameTests
         Use(play, "Alpha9", 19, 6);
         Assert.Equal(coins += 250, StaticVariables.coins);
         Assert.Empty(Clones("upgrade hexagon"));
+
+        Use(play, "Alpha5", 8, 2);
+        coins = StaticVariables.coins;
+        play.Do("press Alpha9", "point 00406", "point 00802", "click", "wait 0.02");
+        Assert.Equal(coins += 300, StaticVariables.coins);
+        Assert.Empty(Clones("anubias prefab"));
     }
 
     [Fact]
