@@ -351,6 +351,9 @@ public class GameTests
         play.Do("press Alpha9", "point 00406", "point 00802", "click", "wait 0.02");
         Assert.Equal(coins += 300, StaticVariables.coins);
         Assert.Empty(Clones("anubias prefab"));
+
+        play.Do("press Alpha9", "click", "wait 0.02");
+        Assert.Equal(coins, StaticVariables.coins);
     }
 
     [Fact]

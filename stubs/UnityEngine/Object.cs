@@ -11,7 +11,15 @@ namespace UnityEngine
         internal readonly long id = ++lastId;
         internal bool destroyed;
 
-        public virtual string name { get; set; }
+        string objectName;
+
+        // Reading a destroyed object's name throws, as in Unity.
+        public virtual string name
+        {
+            get => destroyed ? throw new MissingReferenceException(
+                "The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.") : objectName;
+            set => objectName = value;
+        }
 
         internal virtual bool IsDestroyed => destroyed;
 
@@ -133,5 +141,10 @@ namespace UnityEngine
         internal readonly float seconds;
 
         public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+
+    public class MissingReferenceException : System.Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 }
