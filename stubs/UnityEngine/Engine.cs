@@ -163,11 +163,7 @@ namespace UnityEngine
         {
             foreach (Routine routine in routines.ToList())
             {
-                if (routine.owner.gameObject.destroyed)
-                {
-                    routines.Remove(routine);
-                }
-                else if (routine.frame < frameCount && time >= routine.resumeAt - Epsilon)
+                if (routine.frame < frameCount && time >= routine.resumeAt - Epsilon)
                 {
                     Step(routine);
                 }
