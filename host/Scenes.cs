@@ -132,7 +132,10 @@ public static class Scenes
         tools.bubbleSteveTower.AddComponent<bubbleSteveScript>().bubble = bubble;
         tools.cannonSteveTower = SpritePrefab("cannon steve prefab");
         tools.cannonSteveTower.AddComponent<cannonSteveScript>().bubble = bubble;
+        // A range of 2, since a cannonball only hits on landing: a stream of enemies passing a
+        // mortar beside the path then runs into its shots.
         tools.mortarSteveTower = SpritePrefab("mortar Steve Prefab");
+        tools.mortarSteveTower.GetComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
         GameObject cannonball = SpritePrefab("cannonball");
         cannonball.tag = "cannonBubble";
         cannonball.AddComponent<Rigidbody2D>();

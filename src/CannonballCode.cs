@@ -64,11 +64,11 @@ public class CannonballCode : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Start runs after Awake and re-enables the collider, overriding the disable done in Awake.
+	/// Start runs after Awake and keeps the collider off until ActivateCollider turns it on.
 	/// </summary>
 	private void Start()
 	{
 		col = GetComponent<Collider2D>();
-		col.enabled = true;
+		col.enabled = false;
 	}
 }

@@ -208,9 +208,9 @@ public class SimpleMovement : MonoBehaviour
             }
         }
 
-        // This compares the array references, not the three values. When it is false, the search
-        // and backtrack are skipped and pathCoords is returned as earlier code left it.
-        if (startPos != endPos) //if the start position and end position are not the same, search for a path
+        // This compares the three values. When they are equal, the search and backtrack are
+        // skipped and pathCoords is returned as earlier code left it.
+        if (!startPos.SequenceEqual(endPos)) //if the start position and end position are not the same, search for a path
         {
 
             coordsToCheck[0, 0] = startPos[0];

@@ -124,10 +124,9 @@ public class followCursor : MonoBehaviour
             ToggleTowerSelection(ref currentTower, upgradeTower);
         }
 
-        if (Input.GetMouseButtonDown(0))
+        // objectBeingTouched is set by trigger contacts, so a click while touching nothing is ignored.
+        if (Input.GetMouseButtonDown(0) && objectBeingTouched != null)
         {
-            // objectBeingTouched is set by trigger contacts, so a click while touching nothing
-            // dereferences null.
             if (objectBeingTouched.name == "upgrade button")
             {
                 if (currentTower == upgradeTower)
@@ -232,10 +231,10 @@ public class followCursor : MonoBehaviour
 
             // A cell object's name is parsed as board digit + two-digit x + two-digit y; for
             // example "10512" gives board 1, x 5, y 12.
-            else if (currentTower != null)
+            else if (currentTower != null && int.TryParse(objectBeingTouched.name, out _))
             {
-                // The last branch of the chain, so a click that a button took is not also read as
-                // a cell.
+                // The last branch of the chain, and only for a cell's digits, so a button or tower
+                // click is not read as a cell.
                 boardValue = int.Parse(objectBeingTouched.name.Substring(0, 1));
                 x = int.Parse(objectBeingTouched.name.Substring(1, 2));
                 y = int.Parse(objectBeingTouched.name.Substring(3, 2));
@@ -258,15 +257,8 @@ public class followCursor : MonoBehaviour
                 
                 if (currentTower != upgradeTower && currentTower != sellTower)
                 {
-                    
-                    if (currentTower == almondLeafTower)
-                    {
-                        // The count is raised before the cap check, so an 11th attempt fails but
-                        // the count stays raised.
-                        almondLeafCount += 1;
-                    }
-
-                    if (currentTower != almondLeafTower || almondLeafCount <= 10)
+                    // The count is raised only when a leaf is placed, so at most 10 are placed.
+                    if (currentTower != almondLeafTower || almondLeafCount < 10)
                     {
                         // A cell already marked "tower" is left alone, and the match check below
                         // then fails, so no coins are charged.
@@ -308,6 +300,7 @@ public class followCursor : MonoBehaviour
                             else if (currentTower == almondLeafTower)
                             {
                                 StaticVariables.coins -= almondLeafPrice;
+                                almondLeafCount += 1;
                             }
                             
                             StaticVariables.towersPlaced++;
@@ -349,10 +342,11 @@ public class followCursor : MonoBehaviour
                     }
                 }
 
-                else if (currentTower == upgradeTower)
+                // An empty cell is left alone by the upgrade and sell tools.
+                else if (currentTower == upgradeTower && gameObjectGameBoard[boardValue, x, y] != null)
                 {
                     // Prefabs are matched by their clone names, so renaming a prefab breaks
-                    // upgrades and sales; an empty cell here dereferences null.
+                    // upgrades and sales.
                     if (gameObjectGameBoard[boardValue, x, y].name == "bubble steve prefab(Clone)")
                     {
                         if (StaticVariables.coins >= bubbleSteveUpgradePrice)
@@ -448,7 +442,7 @@ public class followCursor : MonoBehaviour
                      }
                 }
 
-                else if (currentTower == sellTower)
+                else if (currentTower == sellTower && gameObjectGameBoard[boardValue, x, y] != null)
                 {
                     if (gameObjectGameBoard[boardValue, x, y].name == "bubble steve prefab(Clone)")
                     {

@@ -23,9 +23,10 @@ public class mortarSteveScript : MonoBehaviour
     void Update()
     {
         spawnTimer += Time.deltaTime;
+        // Destroyed enemies stay in the list as Unity-null entries, so they are pruned before
+        // choosing a target.
+        targetList.RemoveAll(enemy => enemy == null);
 
-        // Unlike the other towers, this one never prunes destroyed enemies, so a dead first entry
-        // leaves it with no target.
         if (target != null)
         {
             if (spawnTimer >= spawnInterval)

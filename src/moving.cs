@@ -38,6 +38,7 @@ public class moving : MonoBehaviour
     float currentX;
     float currentY;
     int count = 0;
+    bool killCounted = false;
     /// <summary>
     /// Rows whose first entry is -1 are skipped when the queue is filled.
     /// </summary>
@@ -142,8 +143,10 @@ public class moving : MonoBehaviour
             }
         }
 
-        // Checked on every trigger, so a hit that leaves health at or below zero counts one kill.
-        if (health <= 0){
+        // Checked on every trigger, but the kill is counted once, since Destroy only takes effect
+        // at the end of the frame.
+        if (health <= 0 && !killCounted){
+            killCounted = true;
             Destroy(gameObject);
             StaticVariables.killCount = StaticVariables.killCount + 1;
         }

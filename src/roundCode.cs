@@ -77,7 +77,7 @@ public class roundCode : MonoBehaviour
 
         // Bladder snails start at round 10 and ramshorn snails at round 15.
         if (roundToPlay >= 10) {
-            bladderSnailToSpawn = Mathf.RoundToInt((Mathf.Cos(roundToPlay - 13) + Mathf.Pow(Mathf.Sin(roundToPlay - 13 + 0.1013211835537f), 2)) * ((roundToPlay - 13)/(Mathf.PI)) + 6 * Mathf.Cos((roundToPlay - 13)/15));
+            bladderSnailToSpawn = Mathf.RoundToInt((Mathf.Cos(roundToPlay - 13) + Mathf.Pow(Mathf.Sin(roundToPlay - 13 + 0.1013211835537f), 2)) * ((roundToPlay - 13)/(Mathf.PI)) + 6 * Mathf.Cos((roundToPlay - 13)/15f));
             if (bladderSnailToSpawn > 0 && roundToPlay != 40) {
                 if (roundToPlay >= 100) {
                     newHealth = roundToPlay * roundToPlay + 200;

@@ -26,6 +26,16 @@ public class GameTests
         Assert.Equal(y, shown.transform.position.y, 2);
     }
 
+    /// <summary>Plays the commands and gives what the frames printed as errors.</summary>
+    static string Errors(Play play, params string[] commands)
+    {
+        var errors = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Error;
+        System.Console.SetError(errors);
+        try { play.Do(commands); } finally { System.Console.SetError(console); }
+        return errors.ToString();
+    }
+
     /// <summary>Plays frames until the enemy's health first changes, and gives the new health.</summary>
     static float FirstHit(Play play, moving enemy, float seconds = 10f)
     {
@@ -220,6 +230,7 @@ public class GameTests
     public void ToolsArePickedByKeyWhenAffordableAndDroppedByTheSameKeyWithTheMarkerOnTheirButton()
     {
         var play = QuietGame(1000);
+        Assert.Equal("", Errors(play, "point marker", "click"));
         play.Do("press Alpha2", "wait 0.02");
         Assert.Equal("cannon steve prefab", followCursor.currentTower.name);
         AssertAt(-6.75f, -4.21f, Play.Find("marker"));
@@ -236,14 +247,9 @@ public class GameTests
         AssertAt(8.14f, -4.21f, Play.Find("marker"));
         Assert.Equal("upgrade button", followCursor.currentTower.name);
 
-        var errors = new System.IO.StringWriter();
-        System.IO.TextWriter console = System.Console.Error;
-        System.Console.SetError(errors);
-        play.Do("point mortar steve button", "click", "wait 0.02");
-        System.Console.SetError(console);
+        Assert.Equal("", Errors(play, "point mortar steve button", "click", "wait 0.02", "point cannon steve button", "click", "wait 0.02"));
         Assert.Equal("mortar Steve Prefab", followCursor.currentTower.name);
         AssertAt(-5.38f, -4.21f, Play.Find("marker"));
-        Assert.Equal("", errors.ToString());
     }
 
     [Fact]
@@ -270,14 +276,15 @@ public class GameTests
     public void AtMostTenAlmondLeavesArePlacedAndEachRaisesBubbleDamage()
     {
         var play = QuietGame(100000);
-        play.Do("hold LeftShift", "press Alpha6");
-        for (int x = 0; x < 10; x++) play.Do($"point 0{x:00}08", "click");
+        play.Do("hold LeftShift", "press Alpha6", "point 00008", "click", "point 00108", "point 00008", "click");
+        for (int x = 1; x < 10; x++) play.Do($"point 0{x:00}08", "click");
         play.Do("release LeftShift", "press Alpha1", "point 01106", "click");
         moving shrimp = Send(play, "cherry shrimp spawner", 10000f);
         Assert.Equal(10000f - 50 * (10 + 1), FirstHit(play, shrimp));
 
         play.Do("press Alpha6", "point 01008", "click");
         Assert.Equal(10, Clones("almond Leaf Prefab").Count);
+        Assert.Equal(10, followCursor.almondLeafCount);
         Assert.Equal(100000 - 10 * 700 - 200, StaticVariables.coins);
     }
 
@@ -313,6 +320,8 @@ public class GameTests
         Assert.Equal((2, 1000f), (anubias.upgradeLevel, anubias.damagePerSecond));
         Assert.Equal(3, Clones("upgrade hexagon").Count);
         Assert.Equal(4, StaticVariables.towersUpgraded);
+        // The refused third upgrade kept the tool, which an empty cell leaves alone.
+        Assert.Equal("", Errors(play, "point 00906", "click"));
         Assert.Equal(100000 - 200 - 750 - 600 - 1000 - 2500 - 2 * 2000, StaticVariables.coins);
     }
 
@@ -352,7 +361,7 @@ public class GameTests
         Assert.Equal(coins += 300, StaticVariables.coins);
         Assert.Empty(Clones("anubias prefab"));
 
-        play.Do("press Alpha9", "click", "wait 0.02");
+        Assert.Equal("", Errors(play, "press Alpha9", "click", "point 00506", "click", "wait 0.02"));
         Assert.Equal(coins, StaticVariables.coins);
     }
 
@@ -387,10 +396,15 @@ public class GameTests
     {
         var play = QuietGame();
         Use(play, "Alpha3", 11, 6);
-        GameObject target = Object.Instantiate(Part<CherryShrimpSpawnerCode>("cherry shrimp spawner").cherryShrimp, new Vector2(0.2f, 0.95f), Quaternion.identity);
+        GameObject shrimp = Part<CherryShrimpSpawnerCode>("cherry shrimp spawner").cherryShrimp;
+        GameObject gone = Object.Instantiate(shrimp, new Vector2(-0.54f, 0.95f), Quaternion.identity);
+        gone.tag = "normal enemy";
+        play.Do("wait 0.02");
+        Object.Destroy(gone);
+        GameObject target = Object.Instantiate(shrimp, new Vector2(0.2f, 0.95f), Quaternion.identity);
         target.tag = "normal enemy";
         Assert.Equal(50f, FirstHit(play, target.GetComponent<moving>()));
-        Assert.True(Assert.Single(Clones("cannonball")).GetComponent<Rigidbody2D>().velocity.y > 9f);
+        Assert.True(Assert.Single(Clones("cannonball"), ball => ball.GetComponent<Collider2D>().enabled).GetComponent<Rigidbody2D>().velocity.y < 0f);
     }
 
     [Fact]
