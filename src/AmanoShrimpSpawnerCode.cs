@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -20,18 +19,18 @@ public class AmanoShrimpSpawnerCode : MonoBehaviour
 		for (int i = 0; i < amount; i++)
 		{
 			yield return new WaitForSeconds(speed);
-			GameObject gameObject = UnityEngine.Object.Instantiate(amanoShrimp);
-			moving component = gameObject.GetComponent<moving>();
+			GameObject newEnemy = Instantiate(amanoShrimp);
+			moving movingComponent = newEnemy.GetComponent<moving>();
 			// The tag decides which towers react to this enemy. "normal enemy" is the tag
 			// MageSteveScript targets.
-			gameObject.tag = objectTag;
-			if (component != null)
+			newEnemy.tag = objectTag;
+			if (movingComponent != null)
 			{
-				component.isInstantiated = true;
-				component.health = health;
+				movingComponent.isInstantiated = true;
+				movingComponent.health = health;
 			}
 			// Added even without a moving component, so roundCode counts every spawned shrimp.
-			roundCode.enemiesOnScreen.Add(gameObject);
+			roundCode.enemiesOnScreen.Add(newEnemy);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -20,18 +19,18 @@ public class BladderSnailSpawnerCode : MonoBehaviour
 		for (int i = 0; i < amount; i++)
 		{
 			yield return new WaitForSeconds(speed);
-			GameObject gameObject = UnityEngine.Object.Instantiate(bladderSnail);
-			moving component = gameObject.GetComponent<moving>();
+			GameObject newEnemy = Instantiate(bladderSnail);
+			moving movingComponent = newEnemy.GetComponent<moving>();
 			// The "shell type" tag is not the "normal enemy" tag MageSteveScript targets, so that
 			// tower ignores snails.
-			gameObject.tag = objectTag;
-			if (component != null)
+			newEnemy.tag = objectTag;
+			if (movingComponent != null)
 			{
-				component.isInstantiated = true;
-				component.health = health;
+				movingComponent.isInstantiated = true;
+				movingComponent.health = health;
 			}
 			// The snail is registered with roundCode even when no moving component is found.
-			roundCode.enemiesOnScreen.Add(gameObject);
+			roundCode.enemiesOnScreen.Add(newEnemy);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -19,18 +18,18 @@ public class ChemicalSpawnerCode : MonoBehaviour
 		for (int i = 0; i < amount; i++)
 		{
 			yield return new WaitForSeconds(speed);
-			GameObject gameObject = UnityEngine.Object.Instantiate(chemical);
-			chemicalEnemyMovement component = gameObject.GetComponent<chemicalEnemyMovement>();
-			gameObject.tag = objectTag;
-			if (component != null)
+			GameObject newEnemy = Instantiate(chemical);
+			chemicalEnemyMovement movementComponent = newEnemy.GetComponent<chemicalEnemyMovement>();
+			newEnemy.tag = objectTag;
+			if (movementComponent != null)
 			{
-				component.isInstantiated = true;
+				movementComponent.isInstantiated = true;
 				// The type argument sets chemicalLevel on the spawned chemical enemy.
-				component.chemicalLevel = type;
-				component.health = health;
+				movementComponent.chemicalLevel = type;
+				movementComponent.health = health;
 			}
 			// Registered with roundCode whether or not the movement component is present.
-			roundCode.enemiesOnScreen.Add(gameObject);
+			roundCode.enemiesOnScreen.Add(newEnemy);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -18,17 +17,17 @@ public class CherryShrimpSpawnerCode : MonoBehaviour
 		for (int i = 0; i < amount; i++)
 		{
 			yield return new WaitForSeconds(speed);
-			GameObject gameObject = UnityEngine.Object.Instantiate(cherryShrimp);
-			moving component = gameObject.GetComponent<moving>();
+			GameObject newEnemy = Instantiate(cherryShrimp);
+			moving movingComponent = newEnemy.GetComponent<moving>();
 			// The "normal enemy" tag makes cherry shrimp targets for MageSteveScript.
-			gameObject.tag = objectTag;
-			if (component != null)
+			newEnemy.tag = objectTag;
+			if (movingComponent != null)
 			{
-				component.isInstantiated = true;
-				component.health = health;
+				movingComponent.isInstantiated = true;
+				movingComponent.health = health;
 			}
 			// Every instance is tracked in roundCode.enemiesOnScreen.
-			roundCode.enemiesOnScreen.Add(gameObject);
+			roundCode.enemiesOnScreen.Add(newEnemy);
 		}
 	}
 }

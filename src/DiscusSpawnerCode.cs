@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -19,16 +18,16 @@ public class DiscusSpawnerCode : MonoBehaviour
 		for (int i = 0; i < amount; i++)
 		{
 			yield return new WaitForSeconds(speed);
-			GameObject gameObject = UnityEngine.Object.Instantiate(discus);
-			moving component = gameObject.GetComponent<moving>();
-			gameObject.tag = objectTag;
-			if (component != null)
+			GameObject newEnemy = Instantiate(discus);
+			moving movingComponent = newEnemy.GetComponent<moving>();
+			newEnemy.tag = objectTag;
+			if (movingComponent != null)
 			{
-				component.isInstantiated = true;
-				component.health = health;
+				movingComponent.isInstantiated = true;
+				movingComponent.health = health;
 			}
 			// Added to roundCode.enemiesOnScreen even if it has no moving component.
-			roundCode.enemiesOnScreen.Add(gameObject);
+			roundCode.enemiesOnScreen.Add(newEnemy);
 		}
 	}
 }
