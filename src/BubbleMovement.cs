@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -21,13 +20,13 @@ public class BubbleMovement : MonoBehaviour
 	{
 		// The heading comes from the z rotation in degrees. At 90 degrees the bubble moves
 		// straight up at speed units per second.
-		float num = Mathf.Cos(base.transform.eulerAngles.z * ((float)Math.PI / 180f)) * speed * Time.deltaTime;
-		float num2 = Mathf.Sin(base.transform.eulerAngles.z * ((float)Math.PI / 180f)) * speed * Time.deltaTime;
-		base.transform.position += new Vector3(num, num2, 0f);
+		float xStep = Mathf.Cos(transform.eulerAngles.z * Mathf.Deg2Rad) * speed * Time.deltaTime;
+		float yStep = Mathf.Sin(transform.eulerAngles.z * Mathf.Deg2Rad) * speed * Time.deltaTime;
+		transform.position += new Vector3(xStep, yStep, 0f);
 		// The bubble still moves one frame after the timer ends, then it is destroyed.
 		if (stop)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
@@ -35,7 +34,7 @@ public class BubbleMovement : MonoBehaviour
 	{
 		if (collision.gameObject.CompareTag(tagToHit))
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class CannonballCode : MonoBehaviour
@@ -28,8 +27,8 @@ public class CannonballCode : MonoBehaviour
 	public void Launch(float angle, float initialSpeed, Transform shooterTransform)
 	{
 		shooter = shooterTransform;
-		float num = angle * ((float)Math.PI / 180f);
-		Vector2 velocity = new Vector2(initialSpeed * Mathf.Cos(num), initialSpeed * Mathf.Sin(num));
+		float radians = angle * Mathf.Deg2Rad;
+		Vector2 velocity = new Vector2(initialSpeed * Mathf.Cos(radians), initialSpeed * Mathf.Sin(radians));
 		rb.velocity = velocity;
 		rb.gravityScale = gravityScale;
 		isLaunched = true;
@@ -41,12 +40,12 @@ public class CannonballCode : MonoBehaviour
 		// shooter.position.
 		if (isLaunched && shooter == null)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			return;
 		}
 		// The collider switches on only while falling, within 0.1 units above the shooter's
 		// height.
-		if (isLaunched && !hasActivatedCollider && base.transform.position.y <= shooter.position.y + 0.1f && rb.velocity.y < 0f)
+		if (isLaunched && !hasActivatedCollider && transform.position.y <= shooter.position.y + 0.1f && rb.velocity.y < 0f)
 		{
 			ActivateCollider();
 		}
@@ -60,7 +59,7 @@ public class CannonballCode : MonoBehaviour
 		}
 		hasActivatedCollider = true;
 		// The collider stays live for only 0.05 seconds, a brief impact window at landing height.
-		UnityEngine.Object.Destroy(base.gameObject, 0.05f);
+		Destroy(gameObject, 0.05f);
 	}
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class MageSteveScript : MonoBehaviour
@@ -20,25 +19,25 @@ public class MageSteveScript : MonoBehaviour
 		spawnTimer += Time.deltaTime;
 		if (target != null)
 		{
-			Vector3 normalized = (target.transform.position - base.transform.position).normalized;
-			float z = Mathf.Atan2(normalized.y, normalized.x) * 57.29578f;
+			Vector3 directionToTarget = (target.transform.position - transform.position).normalized;
+			float angle = Mathf.Atan2(directionToTarget.y, directionToTarget.x) * Mathf.Rad2Deg;
 			// The 180-degree offset points the sprite's back toward the target. The bubble's
 			// rotation flips it back.
-			Quaternion quaternion = Quaternion.Euler(new Vector3(0f, 0f, z + 180f));
+			Quaternion rotation = Quaternion.Euler(new Vector3(0f, 0f, angle + 180f));
 			// This eases toward the aim rather than snapping to it; a higher rotationSpeed turns
 			// faster.
-			base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion, Time.deltaTime * rotationSpeed);
+			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * rotationSpeed);
 			if (spawnTimer >= spawnInterval)
 			{
 				spawnTimer = 0f;
 				// Bubbles fire along the current, possibly still turning, rotation, not the exact
 				// target direction.
-				GameObject gameObject = UnityEngine.Object.Instantiate(bubble, base.transform.position, base.transform.rotation * Quaternion.Euler(0f, 0f, 180f));
-				BubbleMovement bubbleMovement = gameObject.AddComponent<BubbleMovement>();
+				GameObject newObject = Instantiate(bubble, transform.position, transform.rotation * Quaternion.Euler(0f, 0f, 180f));
+				BubbleMovement bubbleMovement = newObject.AddComponent<BubbleMovement>();
 				bubbleMovement.speed = 2f;
 				bubbleMovement.time = 0.8f;
 				bubbleMovement.tagToHit = "normal enemy";
-				gameObject.tag = "bubble";
+				newObject.tag = "bubble";
 			}
 		}
 	}
