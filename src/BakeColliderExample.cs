@@ -9,10 +9,10 @@ public class BakeColliderExample : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		SpriteShapeController component = GetComponent<SpriteShapeController>();
-		if (component != null)
+		SpriteShapeController spriteShapeController = GetComponent<SpriteShapeController>();
+		if (spriteShapeController != null)
 		{
-			component.BakeCollider();
+			spriteShapeController.BakeCollider();
 		}
 	}
 }

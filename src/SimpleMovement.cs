@@ -777,11 +777,11 @@ public class SimpleMovement : MonoBehaviour
             if (!stillLooping) { break; }
             // Vector3 is used only to compare the three ints at once; these small ints are exact
             // as floats.
-            Vector3 vector3 = new Vector3(pathCoords[i, 0], pathCoords[i, 1], pathCoords[i, 2]);
-            Vector3 vector31 = new Vector3(pathCoords[i-1, 0], pathCoords[i-1, 1], pathCoords[i-1, 2]);
+            Vector3 row = new Vector3(pathCoords[i, 0], pathCoords[i, 1], pathCoords[i, 2]);
+            Vector3 previousRow = new Vector3(pathCoords[i-1, 0], pathCoords[i-1, 1], pathCoords[i-1, 2]);
 
 
-            if (vector3 == vector31)
+            if (row == previousRow)
             {
                 for (int j = i - 1; j < pathCoords.GetLength(0); j++)
                 {

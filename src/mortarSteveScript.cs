@@ -45,8 +45,8 @@ public class mortarSteveScript : MonoBehaviour
 
                 float angle = Mathf.Max(angle1, angle2); //choose solution that represents it being fired upwards
 
-                CannonballCode axe = Instantiate(cannonballPrefab, transform.position, Quaternion.identity).GetComponent<CannonballCode>();
-                axe.Launch(angle, initialVelocity, transform);
+                CannonballCode cannonball = Instantiate(cannonballPrefab, transform.position, Quaternion.identity).GetComponent<CannonballCode>();
+                cannonball.Launch(angle, initialVelocity, transform);
                 // The timer resets only after a shot, so waiting time is not carried into the next
                 // interval.
                 spawnTimer = 0f;
